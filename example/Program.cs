@@ -13,9 +13,7 @@ public static class Program
 
     public static void Main()
     {
-        Application.BuildLevel = Build;
-        Application.LoadLevel(2);
-        Engine.Frame(FrameTime);
+        Load(2);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -35,7 +33,8 @@ public static class Program
         }
     }
 
-    static void Run(string[] words)
+    /// <summary>Runs one command; a click or contact is delivered by SendMessage, then a frame.</summary>
+    public static void Run(params string[] words)
     {
         switch (words[0])
         {
@@ -59,19 +58,29 @@ public static class Program
                 }
                 var target = GameObject.Find(words[0]) ?? throw new ArgumentException("no active object " + words[0]);
                 target.SendMessage(words[1], arg);
-                Engine.Frame(FrameTime);
+                Frames(1);
                 break;
         }
     }
 
     static float Seconds(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
-    static void Wait(float seconds)
+    static void Wait(float seconds) => Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
+
+    public static void Frames(int count)
     {
-        for (int i = Math.Max(1, (int)Math.Round(seconds / FrameTime)); i > 0; i--)
+        for (int i = 0; i < count; i++)
         {
             Engine.Frame(FrameTime);
         }
+    }
+
+    /// <summary>Loads a level, then runs a frame, so that its scripts have started.</summary>
+    public static void Load(int level)
+    {
+        Application.BuildLevel = Build;
+        Application.LoadLevel(level);
+        Engine.Frame(FrameTime);
     }
 
     /// <summary>The scene's object of that name, active or not.</summary>

@@ -17,6 +17,5 @@ namespace GoogleMobileAds.Api
 
 public class GoogleMobileAdsDemoScript : UnityEngine.MonoBehaviour
 {
-    /// <summary>The last message to show.</summary>
     public static string OutputMessage;
 }

@@ -65,30 +65,24 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Values by key in PlayerPrefs.txt (key=value lines) in the working folder.</summary>
+    /// <summary>Kept as key=value lines in PlayerPrefs.txt in the working folder.</summary>
     public static class PlayerPrefs
     {
         const string FileName = "PlayerPrefs.txt";
-        static Dictionary<string, string> values;
+        static readonly Dictionary<string, string> Values = Load();
 
-        static Dictionary<string, string> Values
+        static Dictionary<string, string> Load()
         {
-            get
+            var values = new Dictionary<string, string>();
+            foreach (string line in File.Exists(FileName) ? File.ReadAllLines(FileName) : new string[0])
             {
-                if (values == null)
+                int i = line.IndexOf('=');
+                if (i > 0)
                 {
-                    values = new Dictionary<string, string>();
-                    foreach (string line in File.Exists(FileName) ? File.ReadAllLines(FileName) : new string[0])
-                    {
-                        int i = line.IndexOf('=');
-                        if (i > 0)
-                        {
-                            values[line.Substring(0, i)] = line.Substring(i + 1);
-                        }
-                    }
+                    values[line.Substring(0, i)] = line.Substring(i + 1);
                 }
-                return values;
             }
+            return values;
         }
 
         public static int GetInt(string key)
@@ -135,7 +129,6 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
     }
 
-    /// <summary>Host: the objects of the loaded scene, and the frame loop.</summary>
     public static class Engine
     {
         public static readonly List<GameObject> Objects = new List<GameObject>();
@@ -144,7 +137,7 @@ namespace UnityEngine
 
         internal static void Schedule(float seconds, Action action) => Scheduled.Add((now + seconds, action));
 
-        /// <summary>Runs one frame of the given length: Start, Update, due Invokes and coroutines, then motion.</summary>
+        /// <summary>Host: runs a frame: Start, Update, due Invokes and coroutines, then motion.</summary>
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds;
@@ -341,7 +334,6 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>No audio device: it plays nothing.</summary>
     public class AudioSource : Behaviour
     {
         public void PlayOneShot(AudioClip clip)
