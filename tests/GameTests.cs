@@ -51,9 +51,7 @@ public class GameTests
         PlayerPrefs.SetInt("YourTotalScore", 1234);
         Load(2);
         Assert.Equal("1234", Menu().coins.text);
-        Input.Hold(KeyCode.Escape, true);
-        Frames(1);
-        Input.Hold(KeyCode.Escape, false);
+        Run("key", "Escape");
         Assert.Equal(1, Application.loadedLevel);
         Load(2);
         Click("Vehicle");
@@ -162,9 +160,7 @@ public class GameTests
     {
         Load(3);
         var soldier = Named("Soldier").transform;
-        Input.Hold(KeyCode.UpArrow, true);
-        Frames(60);
-        Input.Hold(KeyCode.UpArrow, false);
+        Run("key", "UpArrow", "1");
         Assert.Equal(10, soldier.position.z, 0.01);
 
         Run("Soldier", "OnLeftPressed");
