@@ -80,7 +80,7 @@ public static class Program
     {
         Application.BuildLevel = Build;
         Application.LoadLevel(level);
-        Engine.Frame(FrameTime);
+        Frames(1);
     }
 
     /// <summary>The scene's object of that name, active or not.</summary>

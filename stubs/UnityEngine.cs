@@ -137,12 +137,14 @@ namespace UnityEngine
 
         internal static void Schedule(float seconds, Action action) => Scheduled.Add((now + seconds, action));
 
+        static IEnumerable<T> Active<T>() => Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
+
         /// <summary>Host: runs a frame: Start, Update, due Invokes and coroutines, then motion.</summary>
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds;
             now += seconds;
-            var live = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled).ToList();
+            var live = Active<MonoBehaviour>().Where(b => b.enabled).ToList();
             foreach (var b in live.Where(b => !b.started))
             {
                 b.started = true;
@@ -157,7 +159,7 @@ namespace UnityEngine
                 Scheduled.Remove(s);
                 s.action();
             }
-            foreach (var r in Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody>()).Where(r => !r.isKinematic))
+            foreach (var r in Active<Rigidbody>().Where(r => !r.isKinematic))
             {
                 r.transform.position += r.velocity * seconds;
             }
