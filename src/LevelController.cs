@@ -14,7 +14,7 @@ public class LevelController : MonoBehaviour {
 	public GameObject lakeside;
 	public GameObject LockSkyScrapers;
 	public GameObject LockLakeSide;
-	int levelsLenght;
+	int levelsLength;
 	int price;
 	int environment;
 	public LevelManager[] levels;
@@ -48,7 +48,7 @@ public class LevelController : MonoBehaviour {
         if (PlayerPrefs.GetInt("SkyScapers") == 1)
         {
         }
-        levelsLenght = levels.Length; 
+        levelsLength = levels.Length; 
 	}
 	
 	// Update is called once per frame
