@@ -59,9 +59,6 @@ public class LevelController : MonoBehaviour {
         {
             Application.LoadLevel(Application.loadedLevel - 1);
         }
-
-
-        int lvl = PlayerPrefs.GetInt("OpenLevels") + 1;
     }
 
     public void Vehicle()
